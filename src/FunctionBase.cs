@@ -8,7 +8,7 @@ namespace PSOCore
     /// </summary>
     public class FunctionBase
     {
-        public int fce;
+        private int fce;
 
         public FunctionBase(int fce)
         {
