@@ -147,5 +147,5 @@ namespace PSOCore
         }
 
 
-    } // класс MaxSwarm
+    } // class MaxSwarm
 } // namespace

@@ -117,5 +117,5 @@ namespace PSOCore
             bestValue = bestGlobalFitness;
         }
 
-    } // класс MinSwarm
+    } // class MinSwarm
 } // namespace
