@@ -80,8 +80,7 @@ namespace PSOCore
             reseni += "Rychlost a pozice náhodné částice";
             reseni += System.Environment.NewLine;
 
-            // Runs until pocetIteraci or until the progress bar reports 100, whichever comes
-            // first.
+            // Runs for pocetIteraci iterations.
             while (iteraci < pocetIteraci)
             {
                 iteraci += 1;
@@ -103,8 +102,8 @@ namespace PSOCore
                     reseni += maxswarm[0].ToString(); // čísla 0 pro ukázku pohybu náhodně vybrané částice
                 }
 
-                // The window is closed and the loop left when the bar reaches 100, so the last
-                // iterations may be skipped if SetPBValue reaches 100 early.
+                // The window is closed and the loop left when the bar reaches 100, on the last
+                // iteration.
                 pbar = SetPBValue();
                 f.nastav(pbar);
                 f.Refresh();

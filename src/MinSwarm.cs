@@ -97,8 +97,7 @@ namespace PSOCore
 
                 pbar = SetPBValue();
                 f.nastav(pbar);
-                // Leaving early when the bar reaches 100 closes the window; if the loop ends by
-                // count, the window stays open.
+                // The bar reaches 100 on the last iteration, which closes the window.
                 if (f.vratpBar() == 100)
                 {
                     f.Dispose();
