@@ -10,7 +10,7 @@ using Xunit;
 namespace PSOCore.Tests
 {
     /// <summary>
-    /// The three jobs through the swarms, then the functions they rest on.
+    /// Minimising, maximising and sequence runs through the swarms, then the fitness functions.
     /// </summary>
     public class SwarmTests
     {
